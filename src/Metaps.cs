@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class Metaps : MonoBehaviour
+{
+    public string applicationId;
+    public string applicationKey;
+
+    string endUserId;
+
+    public string clientId = "YOUR_CLIENT_ID";
+
+    void Awake()
+    {
+        AndroidJNI.AttachCurrentThread();
+
+        Debug.Log("initialization");
+        
+        MetapsPluginAndroid.Initialize(applicationId, true, MetapsPluginAndroid.SdkModeProduction());
+
+        MetapsPluginAndroid.retrievePoints += MetapsRetrivePoints;
+        MetapsPluginAndroid.finalizeOfferOnError += MetapsFinalizeOfferOnError;
+    }
+
+    void showOfferWall()
+    {
+        if(MetapsPluginAndroid.IsInitializationFinished())
+        {
+            ConfirmMetaps();
+            MetapsPluginAndroid.LaunchOfferWall(null, null);
+        }
+      
+    }
+
+    void ConfirmMetaps()
+    {
+     MetapsPluginAndroid.RunInstallReport();
+    }
+
+    public void MetapsRetrivePoints(int points, MetapsPluginAndroid.Offer offer)
+    {
+        SingletonMonoBehaviourFast<GameManager>.Instance.addItem(0, points);
+
+    }
+
+    void OnDisable()
+    {
+        MetapsPluginAndroid.retrievePoints -= MetapsRetrivePoints;
+        MetapsPluginAndroid.finalizeOfferOnError -= MetapsFinalizeOfferOnError;
+    }
+
+    public void MetapsFinalizeOfferOnError(MetapsPluginAndroid.Offer offer)
+    {
+
+    }
+}
