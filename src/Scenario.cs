@@ -331,7 +331,7 @@ public class Scenario : MonoBehaviour {
 					animeFlag = true;
 					eBlackout.gameObject.SetActive (true);
 					bOut = eBlackout;
-					StartCoroutine ("Black",eBlackout);
+					StartCoroutine ("Black");
 				}
 
 				//テキストフェードアウト
