@@ -15,6 +15,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            foreach (var b in Engine.behaviours.ToArray()) if (b.live) { b.live = false; Engine.Call(b, "OnDisable"); }
             foreach (var g in Engine.objects.Where(g => g.transform.parentT == null).ToArray()) Engine.DestroyNow(g);
             Engine.objects.Clear(); Engine.behaviours.Clear(); Engine.routines.Clear(); Engine.invokes.Clear(); Engine.destroys.Clear();
             Engine.now = 0; Engine.frameCount = 0; Time.timeScale = 1; Time.deltaTime = 0;
@@ -42,6 +43,12 @@ namespace UnityEngine
             foreach (var b in Engine.behaviours.ToArray()) if (b is MonoBehaviour && b && b.gameObject.activeInHierarchy) Engine.Call(b, method, arg);
         }
 
+        // Behaviours that became active before Update or later in the frame start before Update or LateUpdate.
+        static void StartPending()
+        {
+            foreach (var b in Engine.behaviours.ToArray()) if (b.live && !b.started) { b.started = true; Engine.Call(b, "Start"); }
+        }
+
         public static void Step(float dt)
         {
             Engine.frameCount++;
@@ -51,10 +58,11 @@ namespace UnityEngine
             if (Input.pressed) Input.mousePosition = Input.pending.Value;
             Input.pending = null;
             Physics2D.Step(Time.deltaTime);
-            foreach (var b in Engine.behaviours.ToArray()) if (b.live && !b.started) { b.started = true; Engine.Call(b, "Start"); }
+            StartPending();
             foreach (var b in Engine.behaviours.ToArray()) if (b.live && b.started) Engine.Call(b, "Update");
             Engine.RunRoutines(false);
             Engine.RunInvokes();
+            StartPending();
             foreach (var b in Engine.behaviours.ToArray()) if (b.live && b.started) Engine.Call(b, "LateUpdate");
             Engine.RunRoutines(true);
             foreach (var d in Engine.destroys.ToArray())
