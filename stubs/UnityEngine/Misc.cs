@@ -87,6 +87,8 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public string clip = "default";
+        public bool playAutomatically = true; // the default clip plays when the object becomes active
+        void OnEnable() { if (playAutomatically) Play(); }
         readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
         string playing;
         double end;
