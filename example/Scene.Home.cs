@@ -31,7 +31,7 @@ public static partial class Scene
 		Chara(r + "MainCharacter", typeof(MainCharacter));
 		Sp(mc + "White");
 		Off(mc + "Anime1", typeof(Animation));
-		Off(mc + "Anime2", typeof(Animation));
+		Anim(Off(mc + "Anime2"), "default", 3f); // the flash: the white picture switches faster and faster
 		Wire(C<MainCharacter>(r + "MainCharacter"), mc, "White Anime1 Anime2");
 
 		// The UI: parameters on the left, the start button on the right, the counters the hearts fly to.
@@ -40,8 +40,8 @@ public static partial class Scene
 		Off(p + "Arrow");
 		Sp(p + "ExpBar", "exp_bar");
 		Sp(p + "Level", "lv1");
-		Num(p + "Numer", 4);
-		Num(p + "Denom", 4);
+		Num(p + "Numer", 5); // 99999 past level 10
+		Num(p + "Denom", 5);
 		O(l + "CoinFrame");
 		Num(l + "CoinFrame/MyCoin", 7);
 		O(l + "Life");

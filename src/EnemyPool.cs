@@ -51,6 +51,7 @@ public class EnemyPool : MonoBehaviour
 		{
 			Transform first = transform.GetChild(0);
 			obj = (GameObject)Instantiate(first.gameObject);
+			obj.SetActive(false); //コピーに最初の敵の移動(iTween)を引き継がせない
 			obj.transform.parent = transform;
 			obj.transform.localScale = first.localScale;
 		}
