@@ -177,6 +177,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 
 
 	protected override void Awake() {
+		base.Awake ();
 
 		Debug.Log("SceneManager : Awake");
 

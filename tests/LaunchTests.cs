@@ -106,6 +106,18 @@ public class LaunchTests
 	}
 
 	[Fact]
+	public void ASecondGameManagerRemovesItself()
+	{
+		using var s = new Start();
+		s.Run("wait 2");
+		var first = Gm;
+		var second = new GameObject("GameManager2") { tag = "GameController" }.AddComponent<GameManager>();
+		s.Run("wait 0.1");
+		Assert.True(second == null);
+		Assert.Same(first, Gm);
+	}
+
+	[Fact]
 	public void ReturningLaunchShowsTheSavedGame()
 	{
 		using var first = new Start();
