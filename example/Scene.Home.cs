@@ -121,6 +121,8 @@ public static partial class Scene
 			string f = mv + "Floors/Floor" + i;
 			Box(O(f, typeof(FloorEdit)), 100, 100, false, 50, -50);
 			At(Sp(f + "/Sprite", "floor").gameObject, 50, -50);
+			Box(O(f + "/Ignore"), 30, 90, true, 5, -55); // the left wall below the top: a fan walking off hops, a player hitting it loses control
+			G(f + "/Ignore").tag = "Ignore";
 			Wire(C<FloorEdit>(f), f + "/", "mo=/Play/Stage box=. sprite=Sprite");
 		}
 		O(mv + "Items");
@@ -139,7 +141,9 @@ public static partial class Scene
 		Box(walker, 60, 60, false, 0, -10);
 		Set(walker.GetComponent<JumpMoveEnemy>(), "rigid2d", mv + "Enemys/Walker", "jumpPower", new Vector2(0, 2.5f));
 		O(mv + "Effects");
-		Anim(Off(mv + "Effects/Effect", typeof(EnemyOut), typeof(UISprite)), "default", 0.4f);
+		Anim(Off(mv + "Effects/Effect"), "default", 0.4f); // the clip plays on activation before EnemyOut checks it
+		G(mv + "Effects/Effect").AddComponent<EnemyOut>();
+		G(mv + "Effects/Effect").AddComponent<UISprite>();
 		Wire(C<EnemyOut>(mv + "Effects/Effect"), mv, "anime=Effects/Effect");
 		Box(Off(mv + "Fever", typeof(UISprite)), 5000, 100, false, 2500, -50);
 		Box(At(O(mv + "Fever/End"), 4900, 0), 100, 2000, true);
@@ -209,10 +213,10 @@ public static partial class Scene
 	{
 		var g = Off(path, type, typeof(UISprite));
 		g.tag = "Enemy";
-		Box(g, 70, 20, true, 0, 40);
+		Box(g, 40, 20, true, 0, 40);
 		var body = O(path + "/Body");
 		body.tag = "Damage";
-		Box(body, 50, 70, true, 0, -5);
+		Box(body, 70, 70, true, 0, -5); // wider than the head: running into a fan hits its body
 		if (type != typeof(StandEnemy)) Set(g.GetComponent(type), "myTrans", path, "moveSpeed", new Vector2(type == typeof(FlyEnemy) ? -0.3f : -0.2f, 0));
 	}
 
