@@ -6,18 +6,9 @@ using Xunit;
 
 public class HomeTests
 {
-	// Straight to the home: the tutorial done, no daily bonus due, and the given prefs saved before the start loads.
-	static Start Home(Start blank, string prefs = "")
-	{
-		foreach (var kv in ("PrefsTutorial=1 PrefsLevel=1 " + prefs).Split(' ', StringSplitOptions.RemoveEmptyEntries))
-			PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
-		PlayerPrefs.SetString("PrefsLoginDay", "2099-01-01");
-		PlayerPrefs.Save();
-		var s = new Start(blank.Folder);
-		UnityEngine.Random.InitState(7);
-		s.Run("wait 5");
-		return s;
-	}
+	// Straight to the home at level 1 (seed 7), with the given prefs ("Name=value ...") saved before the start loads.
+	static Start Home(Start blank, string prefs = "") => Start.Returning(blank.Folder, 7, 5, ("PrefsLevel=1 " + prefs)
+		.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(kv => (kv.Split('=')[0], (object)int.Parse(kv.Split('=')[1]))).ToArray());
 
 	static MatchCollection At(string shown, string tag) => Regex.Matches(shown, tag + @" @ (-?\d+) (-?\d+)");
 	static int Count(Start s, string path, string tag) => At(s.Run("show " + path), tag).Count;

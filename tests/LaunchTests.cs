@@ -13,7 +13,6 @@ public class LaunchTests
 	// The opening chapter tapped through, its fade-in, fade-out and blackout pages waited out, to the tutorial.
 	static readonly string[] Chapter = { "wait 5", "click Scenario NextTalk", "click Scenario NextTalk", "wait 2.1", "click Scenario NextTalk",
 		"click Scenario NextTalk", "click Scenario NextTalk", "wait 2.1", "click Scenario NextTalk", "wait 3.5", "click Scenario NextTalk", "wait 3" };
-	static readonly string Tomorrow = DateTime.Today.AddDays(1).ToString();
 
 	static GameManager Gm => GameManager.Instance;
 	static GameObject At(string path) => Gm.transform.Find(path).gameObject;
@@ -25,16 +24,6 @@ public class LaunchTests
 	{
 		foreach (Match m in Regex.Matches(s.Run("show " + path), tag + @" @ (-?\d+) (-?\d+)"))
 			s.Run("tap " + m.Groups[1] + " " + m.Groups[2]);
-	}
-
-	// A returning launch in the first start's folder: the tutorial done, these prefs saved.
-	static Start Returning(Start first, params (string key, object value)[] prefs)
-	{
-		PlayerPrefs.SetInt("PrefsTutorial", 1);
-		foreach (var (k, v) in prefs)
-			if (v is int i) PlayerPrefs.SetInt(k, i); else PlayerPrefs.SetString(k, (string)v);
-		PlayerPrefs.Save();
-		return new Start(first.Folder);
 	}
 
 	[Fact]
@@ -121,9 +110,8 @@ public class LaunchTests
 	public void ReturningLaunchShowsTheSavedGame()
 	{
 		using var first = new Start();
-		using var s = Returning(first, ("PrefsLevel", 3), ("PrefsExp", 50), ("PrefsCoin", 2000), ("PrefsChara", 2), ("PrefsLifeCount", 2),
-			("PrefsItemCount2", 1), ("PrefsUseDeco1", 2), ("PrefsMyDeco1_2", 1), ("PrefsWallColor", 3), ("PrefsWallPhoto", 2),
-			("PrefsLoginDay", Tomorrow), ("BGMONOFF", 0));
+		using var s = Start.Returning(first.Folder, ("PrefsLevel", 3), ("PrefsExp", 50), ("PrefsCoin", 2000), ("PrefsChara", 2), ("PrefsLifeCount", 2),
+			("PrefsItemCount2", 1), ("PrefsUseDeco1", 2), ("PrefsMyDeco1_2", 1), ("PrefsWallColor", 3), ("PrefsWallPhoto", 2), ("BGMONOFF", 0));
 		string home = s.Run("wait 3", "show Home");
 		foreach (var shown in new[] { "Level [lv3]", "Numer 50", "Denom 200", "MyCoin 2000", "Chara [chara_2]", "1 [decoration01_2]",
 			"DesignCenter [design_pattern3]", "BgFront [BgFrontType2]", "FeverItems\n      0", "EnemyTimer 60" })
@@ -140,7 +128,7 @@ public class LaunchTests
 		using var first = new Start();
 		first.Run("wait 5", "quit");
 		Assert.Equal(-1, PlayerPrefs.GetInt("PrefsCoin", -1));
-		using var s = Returning(first, ("PrefsCoin", 100), ("PrefsLoginDay", Tomorrow));
+		using var s = Start.Returning(first.Folder, ("PrefsCoin", 100));
 		s.Run("wait 3");
 		Gm.addMyCoin(5);
 		Assert.Equal(100, PlayerPrefs.GetInt("PrefsCoin"));
@@ -163,7 +151,7 @@ public class LaunchTests
 	public void MusicFollowsTheScreenAndTheMuteFlagsAreKept()
 	{
 		using var first = new Start();
-		using var s = Returning(first, ("PrefsLoginDay", Tomorrow));
+		using var s = Start.Returning(first.Folder);
 		string Bgm(params string[] lines) { s.Run(lines); return Audio("BGM").clip.name; }
 		Assert.Equal("home", Bgm("wait 3"));
 		Assert.Equal("menu", Bgm("click SubUI ShowQuestScreen", "wait 2"));
@@ -187,8 +175,8 @@ public class LaunchTests
 	public void TimeAwayBringsBackLivesAndRunsDownTheFansTimer(int lives, int lifeTime, int enemyTime, int away, int livesThen, int lifeTimeThen, int enemyTimeThen)
 	{
 		using var first = new Start();
-		using var s = Returning(first, ("PrefsLifeCount", lives), ("PrefsLifeTime", lifeTime), ("PrefsEnemyTime", enemyTime),
-			("PrefsTimeStamp", DateTime.Now.AddSeconds(-away).ToString()), ("PrefsLoginDay", Tomorrow));
+		using var s = Start.Returning(first.Folder, ("PrefsLifeCount", lives), ("PrefsLifeTime", lifeTime), ("PrefsEnemyTime", enemyTime),
+			("PrefsTimeStamp", DateTime.Now.AddSeconds(-away).ToString()));
 		Assert.Equal(livesThen, Count(s.Run("wait 3", "show Home/Main/LeftUI/Life"), "life_on"));
 		Assert.InRange(Gm.Home.lifeTime, Math.Max(lifeTimeThen - 2, 0), lifeTimeThen);
 		Assert.InRange(Gm.Home.enemyTime, Math.Max(enemyTimeThen - 2, 0), enemyTimeThen);
@@ -199,7 +187,7 @@ public class LaunchTests
 	public void DailyBonusComesOnceADay()
 	{
 		using var first = new Start();
-		using var s = Returning(first, ("PrefsLoginDay", DateTime.Today.ToString()), ("PrefsLoginCount", 3), ("PrefsQuestAchive0", 3));
+		using var s = Start.Returning(first.Folder, ("PrefsLoginDay", DateTime.Today.ToString()), ("PrefsLoginCount", 3), ("PrefsQuestAchive0", 3));
 		Assert.Contains("dDaily", s.Run("wait 3", "show Dialog"));
 		Assert.Equal(1, Gm.getItem(0) + Gm.getItem(1)); // a watch or a pie
 		Assert.Equal(4, PlayerPrefs.GetInt("PrefsLoginCount"));
@@ -214,7 +202,7 @@ public class LaunchTests
 	public void QuestIsReachedAtItsThreshold()
 	{
 		using var first = new Start();
-		using var s = Returning(first, ("PrefsKnockHomeEnemy", 99), ("PrefsQuestAchive0", 7), ("PrefsLoginDay", Tomorrow));
+		using var s = Start.Returning(first.Folder, ("PrefsKnockHomeEnemy", 99), ("PrefsQuestAchive0", 7));
 		s.Run("wait 3");
 		Assert.False(Gm.HomeAchive());
 		Assert.False(At("Home/Main/LeftUI/QuestBtn/ClearIcon").activeSelf);

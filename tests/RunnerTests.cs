@@ -13,17 +13,9 @@ public class RunnerTests
 	static Transform T(string path) => Scene.Find(GameManager.Instance.gameObject, path);
 	static bool On(string path) => T(path).gameObject.activeInHierarchy;
 
-	// The home past the tutorial at the level (no daily bonus), with more prefs as name/value pairs.
-	static Start Home(Start fresh, int level, params (string, int)[] prefs)
-	{
-		foreach (var (k, v) in prefs.Concat(new[] { ("PrefsTutorial", 1), ("PrefsLevel", level) })) PlayerPrefs.SetInt(k, v);
-		PlayerPrefs.SetString("PrefsLoginDay", "2099-01-01");
-		PlayerPrefs.Save();
-		var s = new Start(fresh.Folder);
-		UnityEngine.Random.InitState(1);
-		s.Run("wait 5");
-		return s;
-	}
+	// The home past the tutorial at the level (seed 1), with more prefs as name/value pairs.
+	static Start Home(Start fresh, int level, params (string, object)[] prefs) =>
+		Start.Returning(fresh.Folder, 1, 5, prefs.Append(("PrefsLevel", level)).ToArray());
 
 	// From the home into a running game of the mode.
 	static void Play(Start s, int mode) =>

@@ -9,15 +9,12 @@ public class ScreensTests
 {
 	const string B = "SubUI/Screens/Book", Q = "SubUI/Screens/Quest", M = "SubUI/Screens/Makeover", D = "Dialog/Frames", R = "Home/Room/Decorations", P = Q + "/Grid/Page";
 
-	// Restarts on the first start's folder with these prefs ("Key value ..."): at home, level 3, no daily bonus.
+	// Restarts on the first start's folder with these prefs alone ("Key value ..."): at home, level 3.
 	static Start Home(Start first, string prefs = "")
 	{
-		var kv = ("PrefsTutorial 1 PrefsLevel 3 PrefsLoginDay 2999-01-01 " + prefs).Split(' ');
-		File.WriteAllLines(Path.Combine(first.Folder, "PlayerPrefs.txt"), Enumerable.Range(0, kv.Length / 2)
-			.Select(i => (int.TryParse(kv[2 * i + 1], out _) ? "i\t" : "s\t") + kv[2 * i] + "\t" + kv[2 * i + 1]));
-		var s = new Start(first.Folder);
-		s.Run("wait 4");
-		return s;
+		EngineHost.Reset(); // these alone are saved, not the prefs the first start holds
+		var kv = ("PrefsLevel 3 " + prefs).Split(' ');
+		return Start.Returning(first.Folder, null, 4, Enumerable.Range(0, kv.Length / 2).Select(i => (kv[2 * i], (object)int.Parse(kv[2 * i + 1]))).ToArray());
 	}
 
 	static T[] Data<T>(string file) => JsonMapper.ToObject<T[]>(File.ReadAllText(Path.Combine(EngineHost.ResourcesPath, file + ".json")));

@@ -16,13 +16,7 @@ public class ServicesTests : IDisposable
 	{
 		EngineHost.Reset();
 		EngineHost.Start(dir);
-		PlayerPrefs.SetInt("PrefsTutorial", 1);
-		PlayerPrefs.SetInt("PrefsLevel", 1);
-		PlayerPrefs.SetInt("PrefsCoin", coin);
-		PlayerPrefs.SetInt("PrefsItemCount0", watches);
-		PlayerPrefs.SetString("PrefsLoginDay", DateTime.Today.AddDays(1).ToString());
-		PlayerPrefs.Save();
-		var s = new Start(dir);
+		var s = Start.Returning(dir, ("PrefsLevel", 1), ("PrefsCoin", coin), ("PrefsItemCount0", watches));
 		beforeSplashEnd?.Invoke();
 		s.Run("wait 5");
 		return s;

@@ -26,6 +26,24 @@ public sealed class Start : IDisposable
 		commands = new Commands(Scene.Load());
 	}
 
+	/// <summary>Starts again in the folder from saved prefs: those in memory (an earlier start's), the tutorial done, no daily bonus
+	/// due, and these (name, int or string value) pairs over them.</summary>
+	public static Start Returning(string folder, params (string name, object value)[] prefs) => Returning(folder, null, 0, prefs);
+
+	/// <summary>The same, then seeds Random if given a seed and waits the seconds (for the home).</summary>
+	public static Start Returning(string folder, int? seed, int wait, params (string name, object value)[] prefs)
+	{
+		PlayerPrefs.SetInt("PrefsTutorial", 1);
+		PlayerPrefs.SetString("PrefsLoginDay", "2099-01-01");
+		foreach (var (name, value) in prefs)
+			if (value is int i) PlayerPrefs.SetInt(name, i); else PlayerPrefs.SetString(name, (string)value);
+		PlayerPrefs.Save();
+		var s = new Start(folder);
+		if (seed != null) UnityEngine.Random.InitState(seed.Value);
+		if (wait > 0) s.Run("wait " + wait);
+		return s;
+	}
+
 	/// <summary>Runs the command lines and returns what they printed.</summary>
 	public string Run(params string[] lines)
 	{
