@@ -129,7 +129,9 @@ public class RunnerTests
 		Assert.True(T(Player + "/Body").GetComponent<TweenRotation>().enabled);
 		s.Run("wait 0.1", "click " + Player + " Jump");
 		Assert.True(T(Player).GetComponent<Rigidbody2D>().velocity.y < 3);
-		Assert.Contains("Dust", s.Run("wait 2", "show " + Player));
+		string landed = s.Run("wait 2", "show " + Player);
+		Assert.Contains("Dust", landed);
+		Assert.Contains("Character [run01_1]", landed);
 		Assert.False(T(Player + "/Body").GetComponent<TweenRotation>().enabled);
 		Assert.Contains("OverAnime", s.Run("off " + Moves + "/Floors/Floor0", "wait 1", "show Play"));
 		string result = s.Run("wait 5", "show Result");

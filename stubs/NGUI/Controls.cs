@@ -25,7 +25,12 @@ public class UICenterOnChild : MonoBehaviour
 	public void CenterOn(Transform target) { centeredObject = target.gameObject; if (onFinished != null) onFinished(); }
 }
 
-public class UISpriteAnimation : MonoBehaviour { public string namePrefix = ""; }
+public class UISpriteAnimation : MonoBehaviour
+{
+	public string namePrefix = "";
+	// Running again, it shows its first frame (namePrefix + "1") on the UISprite of its own object.
+	void OnEnable() { UISprite s = GetComponent<UISprite>(); if (s && namePrefix != "") s.spriteName = namePrefix + "1"; }
+}
 
 public class UI2DSpriteAnimation : MonoBehaviour
 {
