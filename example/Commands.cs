@@ -23,8 +23,8 @@ public class Commands
 		if (path != "" && !t && w[0] != "wait" && w[0] != "tap") { Console.WriteLine("no object " + path); return true; }
 		switch (w[0])
 		{
-			case "wait": EngineHost.Run(Number(path)); return true;
-			case "tap": EngineHost.Press(new Vector2(Number(path), Number(rest))); break;
+			case "wait" when Number(path) is float n: EngineHost.Run(n); return true;
+			case "tap" when Number(path) is float x && Number(rest) is float y: EngineHost.Press(new Vector2(x, y)); break;
 			case "click": Click(t, rest); break;
 			case "type": t.GetComponent<UIInput>().value = rest ?? ""; return true;
 			case "on": for (var a = t; a; a = a.parent) a.gameObject.SetActive(true); break;
@@ -39,7 +39,7 @@ public class Commands
 		return true;
 	}
 
-	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+	static float? Number(string s) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : null;
 
 	// A button press: calls METHOD (any visibility) on the object's behaviours, with ARG converted to its parameter.
 	void Click(Transform t, string rest)
@@ -83,8 +83,9 @@ public class Commands
 			if (l) line += " \"" + l.text.Replace("\n", "\\n") + "\"";
 			if (x) line += " texture " + x.width + "x" + x.height;
 			if (g.GetComponent<UIInput>()) line += " input \"" + g.GetComponent<UIInput>().value + "\"";
+			if (g.GetComponent<AudioSource>() is AudioSource a) line += " sound " + (a.clip ? a.clip.name : "none") + (a.mute ? " muted" : "");
 		}
-		if (k && g.tag != "Untagged" && g.activeInHierarchy && Camera.main)
+		if (k && k.enabled && g.tag != "Untagged" && g.activeInHierarchy && Camera.main)
 		{
 			var p = Camera.main.WorldToScreenPoint(t.position + Vector3.Scale(k.offset, t.lossyScale));
 			line += " " + g.tag + " @ " + Mathf.RoundToInt(p.x) + " " + Mathf.RoundToInt(p.y);

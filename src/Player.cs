@@ -42,6 +42,13 @@ public class Player : MonoBehaviour
         controllFlag = true;
         transform.localPositionXY(0f, -110);
         body.localPositionXY(0f, 0f);
+        GetComponent<Collider2D>().isTrigger = false;
+        rigid2d.fixedAngle = true;
+        rigid2d.velocity = new Vector2(0f, 0f);
+        body.rotation = Quaternion.identity;
+        transform.rotation = Quaternion.identity;
+        dEffect.SetActive(false);
+        plaster.SetActive(false);
 
         character.spriteName = string.Format("run{0:d2}_1", SingletonMonoBehaviourFast<GameManager>.Instance.getChara());
         jumpSpName = string.Format("twojump{0:d2}", SingletonMonoBehaviourFast<GameManager>.Instance.getChara());

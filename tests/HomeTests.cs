@@ -81,7 +81,7 @@ public class HomeTests
 		Tap(s, "Home/Enemys", "Enemy");
 		s.Run("wait 1");
 		Tap(s, "Home/Items", "Coin");
-		Assert.Equal(2, Count(s, "Home/Items", "Coin"));
+		Assert.Equal(1, Count(s, "Home/Items", "Coin")); // the tapped one flies, no longer to be tapped
 		string shown = s.Run("wait 0.6", "show Home/Main/LeftUI/ParameterFrame");
 		Assert.Contains("fill 0.21", shown);
 		Assert.Contains("Numer 21", shown);

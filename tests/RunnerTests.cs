@@ -140,6 +140,23 @@ public class RunnerTests
 	}
 
 	[Fact]
+	public void AKnockedOutPlayerStartsTheNextRunOnTheFloor()
+	{
+		using var f = new Start();
+		using var s = Home(f, 1);
+		Play(s, 0);
+		float y = T(Player).position.y;
+		Put(s, Moves + "/Enemys/Fly", 60); // its body runs into her, its head passes
+		Assert.Contains("Damage [", s.Run("wait 0.1", "show " + Player));
+		s.Run("click Play Pause", "click Play BackHome", "wait 3");
+		Play(s, 0);
+		Assert.Equal(y, T(Player).position.y, 3);
+		Assert.DoesNotContain("Plaster", s.Run("show " + Player));
+		s.Run("off " + Moves + "/Floors/Floor0", "wait 6");
+		Assert.True(On("Result"));
+	}
+
+	[Fact]
 	public void ItemsFansAndIgnoreMarksOnTheWay()
 	{
 		using var f = new Start();

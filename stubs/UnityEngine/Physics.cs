@@ -134,7 +134,7 @@ namespace UnityEngine
                 }
                 if (hit == null) continue;
                 body.transform.position += new Vector3(0, lift, 0);
-                body.velocity = new Vector2(body.velocity.x, 0);
+                body.velocity = new Vector2(0, 0);
                 Touch(now, mine, hit, "OnCollisionEnter2D", new Collision2D { collider = hit }, new Collision2D { collider = mine });
             }
             var shapes = cols.Select(Of).ToArray();
