@@ -35,6 +35,7 @@ public class Character : MonoBehaviour {
 		eye.MakePixelPerfect ();
 		winkFlag = !winkFlag;
 		
+		CancelInvoke ("Wink");
 		Invoke ("Wink", winkTime);
 	}
 	

@@ -20,7 +20,7 @@ public class FlyEnemy : Enemy
 
     void Move()
     {
-        myTrans.Translate(moveSpeed * Time.deltaTime);
+        myTrans.Translate(moveSpeed * .032f);
     }
 
     void OnTriggerEnter2D(Collider2D c)

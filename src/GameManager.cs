@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 using System.Text;
 using System.Collections.Generic;
 using Kayac.Lobi.SDK;
@@ -424,12 +425,12 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		if (tutorialFlag) {
 			return;
 		}
-		DateTime day = DateTime.Parse (loginDay);
+		DateTime day = DateTime.Parse (loginDay, CultureInfo.InvariantCulture);
 		DateTime Today = DateTime.Today;
 		if (day <= Today) {
 			Debug.Log ("LOGIN BONUS : "+Today);
 			dailyBonusFlag = true;
-			loginDay = Today.AddDays(1).ToString();
+			loginDay = Today.AddDays(1).ToString(CultureInfo.InvariantCulture);
 			PlayerPrefs.SetString("PrefsLoginDay", loginDay);
 			PlayerPrefs.SetInt ("PrefsLoginCount", ++loginCount);
 		}
@@ -961,7 +962,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		tutorialFlag = PlayerPrefs.GetInt ("PrefsTutorial", 0) == 0;
 		reviewFlag = PlayerPrefs.GetInt ("PrefsReview", 0) == 1;
 		loginCount = PlayerPrefs.GetInt ("PrefsLoginCount",0);
-		loginDay = PlayerPrefs.GetString ("PrefsLoginDay", DateTime.Today.ToString());
+		loginDay = PlayerPrefs.GetString ("PrefsLoginDay", DateTime.Today.ToString(CultureInfo.InvariantCulture));
 		timeStamp = PlayerPrefs.GetString ("PrefsTimeStamp");
 		level = PlayerPrefs.GetInt ("PrefsLevel",0);
 		exp = PlayerPrefs.GetInt ("PrefsExp", 0);
@@ -1251,7 +1252,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		if (tutorialFlag) {
 			return;
 		}
-		timeStamp = DateTime.Now.ToString();
+		timeStamp = DateTime.Now.ToString(CultureInfo.InvariantCulture);
 		PlayerPrefs.SetString("PrefsTimeStamp", timeStamp);
 		PlayerPrefs.SetInt ("PrefsExp", exp);
 		PlayerPrefs.SetInt ("PrefsLifeTime", Home.lifeTime);

@@ -514,8 +514,8 @@ public class HomePart : MonoBehaviour {
 
     }
 
-    private void UpdateHandler(int value) {
-        numer.setNumber(value);
+    private void UpdateHandler(float value) {
+        numer.setNumber((int)value);
         expBar.fillAmount = value / (float)GameManager.Instance.getNeedExp();
     }
 
@@ -911,7 +911,7 @@ public class HomePart : MonoBehaviour {
         timeStampFlag = false;
 
         //int時間増分
-		int deltaTimeInt = (int)(System.DateTime.Now - System.DateTime.Parse(timeStamp)).TotalSeconds;
+		int deltaTimeInt = (int)(System.DateTime.Now - System.DateTime.Parse(timeStamp, System.Globalization.CultureInfo.InvariantCulture)).TotalSeconds;
 
 		Debug.Log ("アプリ外経過時間 : " + deltaTimeInt);
 		Debug.Log ("Life          : " + lifeCount);

@@ -29,7 +29,7 @@ public class JumpMoveEnemy : Enemy
         }
         else
         {
-            myTrans.Translate(moveSpeed * Time.deltaTime);
+            myTrans.Translate(moveSpeed * .035f);
         }
        
 

@@ -42,7 +42,7 @@ public class Metaps : MonoBehaviour
 
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         MetapsPluginAndroid.retrievePoints -= MetapsRetrivePoints;
         MetapsPluginAndroid.finalizeOfferOnError -= MetapsFinalizeOfferOnError;

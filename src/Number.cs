@@ -2,7 +2,7 @@
  * Shows an integer with a row of digit sprites cloned from the first child. In Awake,
  * figureLength-1 copies are placed, slot i at (x − (width+padding))·i, so with the first digit at
  * x = 0 each copy sits one step further left. Slot 0 holds the ones digit. setNumber leaves unused
- * slots blank, and setCount zero-pads to full width.
+ * slots blank, and setCount zero-pads to full width. A number with more digits shows as all nines.
  */
 using UnityEngine;
 using System;
@@ -59,12 +59,11 @@ public class Number : MonoBehaviour {
 	//任意の数で再生成
 	public void setNumber(int number)
 	{
-		string numStr=number.ToString();
+		string numStr=Math.Min(number, (int)Math.Pow(10, figureLength) - 1).ToString();
 
 		int index=0;
 
-		// The number must have no more than figureLength characters, since each one fills the next
-		// slot.
+		// Each character fills the next slot.
 		foreach (char c in numStr.Reverse())
 		{
 			nums[index++].spriteName=c.ToString();
@@ -81,7 +80,7 @@ public class Number : MonoBehaviour {
 	public void setCount(int number)
 	{
 		// E.g. figureLength 4 and 42 give "0042", so all slots are always written.
-		string numStr=number.ToString("d"+ figureLength);
+		string numStr=Math.Min(number, (int)Math.Pow(10, figureLength) - 1).ToString("d"+ figureLength);
 
 		int index=0;
 

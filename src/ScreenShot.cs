@@ -19,6 +19,8 @@ public class ScreenShot : MonoBehaviour
 
 	int charaNum;
 
+	Texture2D lastShot;
+
 	public void shot(UITexture texture)
 	{
 		StartCoroutine("TakeAPicture",texture);
@@ -65,6 +67,8 @@ public class ScreenShot : MonoBehaviour
 			byte[] image = System.IO.File.ReadAllBytes(path);
 			Texture2D tex = new Texture2D(0,0,TextureFormat.RGB24,false);
 			tex.LoadImage(image);
+			Destroy(lastShot);
+			lastShot = tex;
 
 				//で、それをUI画像にセットして・・・
 			texture.mainTexture=tex;

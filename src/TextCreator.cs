@@ -13,7 +13,7 @@ public class TextCreator : MonoBehaviour
 
 	string totalText;
 
-	string cType, cFace, cEye;
+	string cType, cFace, cEye = "false";
 
 	string name;
 	string left;

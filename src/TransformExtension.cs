@@ -73,7 +73,7 @@ public static class TransformExtension
 
 	public static void localLerpMoveY (this Transform transform, float y)
 	{
-		Vector2 vc = transform.localPosition;
+		Vector3 vc = transform.localPosition;
 		vc.y = Mathf.Lerp (vc.y, y, 10 * Time.deltaTime);
 		transform.localPosition = vc;
 	}

@@ -157,6 +157,22 @@ public class RunnerTests
 	}
 
 	[Fact]
+	public void AFlyingFanMovesAsFarAtThirtyFramesASecondAsAtSixty()
+	{
+		using var f = new Start();
+		using var s = Home(f, 1);
+		Play(s, 0);
+		var fly = T(Moves + "/Enemys/Fly");
+		Put(s, Moves + "/Enemys/Fly", 300, 200); // out of her way
+		s.Run("wait 0.5");
+		float x = fly.localPosition.x;
+		s.Run("wait 1");
+		float at60 = fly.localPosition.x - x;
+		for (int i = 0; i < 30; i++) EngineHost.Step(1 / 30f);
+		Assert.InRange((fly.localPosition.x - x - at60) / at60, 0.95f, 1.05f);
+	}
+
+	[Fact]
 	public void ItemsFansAndIgnoreMarksOnTheWay()
 	{
 		using var f = new Start();
@@ -217,6 +233,9 @@ public class RunnerTests
 		Assert.False(On("Result"));
 		Assert.Equal(10, PlayerPrefs.GetInt("PrefsExp"));
 		Assert.Contains("MyCoin 1", s.Run("show Home/Main/LeftUI/CoinFrame"));
+		using var many = Home(f, 1, ("PrefsPlayCount1", 9999)); // the 10000th play shows as many as four figures hold
+		Play(many, 0);
+		Assert.Contains("Play 9999", many.Run("off " + Moves + "/Floors/Floor0", "wait 7", "show Result"));
 	}
 
 	[Fact]

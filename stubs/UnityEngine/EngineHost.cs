@@ -108,7 +108,7 @@ namespace UnityEngine
         {
             if (c.destroyed) return;
             if (c is Behaviour b && b.live) { b.live = false; Call(b, "OnDisable"); }
-            if (c is MonoBehaviour mb) { StopRoutines(mb, null); invokes.RemoveAll(i => i.owner == (object)mb); }
+            if (c is MonoBehaviour mb) { StopRoutines(mb, null); invokes.RemoveAll(i => i.owner == (object)mb); if (mb.awoken) Call(mb, "OnDestroy"); }
             c.destroyed = true;
         }
     }

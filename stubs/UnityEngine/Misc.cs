@@ -153,11 +153,12 @@ namespace UnityEngine
     }
 
     // The C# stand-in for a Java class is the loaded C# type whose full name is the Java class name.
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         internal object target;
         internal AndroidJavaObject(object target) => this.target = target;
         public T Call<T>(string method, params object[] args) => (T)Invoke(target?.GetType(), target, method, args, typeof(T));
+        public void Dispose() { }
 
         internal static object Invoke(Type type, object target, string method, object[] args, Type result)
         {

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace Kayac.Lobi.SDK{
 	public class LobiRankingBridge{
 		public static void PresentRanking(){
-			var bridge_class = new AndroidJavaClass("com.kayac.lobi.sdk.ranking.unity.LobiRankingBridge");
-			bridge_class.CallStatic("presentRanking");
+			using (var bridge_class = new AndroidJavaClass("com.kayac.lobi.sdk.ranking.unity.LobiRankingBridge"))
+				bridge_class.CallStatic("presentRanking");
 		}
 	}
 }
