@@ -13,10 +13,10 @@ public class BackGrounds : MonoBehaviour {
 	private UISprite bottom;
 	
 	void Start () {
-		ChagneWallPaper ();
+		ChangeWallPaper ();
 	}
 	
-	public void ChagneWallPaper () {
+	public void ChangeWallPaper () {
 		int color = SingletonMonoBehaviourFast<GameManager>.Instance.getWallColor ();
 		int photo = SingletonMonoBehaviourFast<GameManager>.Instance.getWallPhoto ();
 		designLeft.spriteName = "design_pattern" + color;

@@ -48,23 +48,23 @@ public class ButtonCreator : MonoBehaviour {
     {
         foreach (Transform child in transform)
         {
-            UISprite uibtn = child.GetComponent<UISprite>();
+            UISprite uisprite = child.GetComponent<UISprite>();
             GameObject tGo = Instantiate(btn) as GameObject;
 
-            tGo.name = uibtn.name;
+            tGo.name = uisprite.name;
 
             tGo.transform.parent = parent;
             tGo.transform.setScaleXY(1);
             tGo.transform.position = child.position;
 
             UIButton button = tGo.GetComponent<UIButton>();
-            button.normalSprite = uibtn.spriteName;
+            button.normalSprite = uisprite.spriteName;
             button.transform.GetChild(0).GetComponent<UISprite>().MakePixelPerfect();
-            button.transform.GetChild(0).GetComponent<UISprite>().depth = uibtn.depth;
+            button.transform.GetChild(0).GetComponent<UISprite>().depth = uisprite.depth;
 
             // The 2D offset and size are Vector2 values that widen to Vector3 with z set to 0.
-            Vector3 center = uibtn.GetComponent<BoxCollider2D>().offset;
-            Vector3 size = uibtn.GetComponent<BoxCollider2D>().size;
+            Vector3 center = uisprite.GetComponent<BoxCollider2D>().offset;
+            Vector3 size = uisprite.GetComponent<BoxCollider2D>().size;
             tGo.GetComponent<BoxCollider>().center = center;
             tGo.GetComponent<BoxCollider>().size = size;
         }

@@ -9,7 +9,7 @@ public class Character : MonoBehaviour {
 	private int[] eyeType = {0, 1, 1, 3, 1, 5, 1, 7, 1, 1, 9, 1};
 	private int[] closeEyeType = {0, 0, 0, 2, 0, 4, 0, 6, 0, 0, 8, 0};
 	private string eyeName;
-	private string defEyeName;
+	private string closeEyeName;
 	private bool winkFlag;
 	private float winkTime;
 	
@@ -26,7 +26,7 @@ public class Character : MonoBehaviour {
 	
 	private void Wink () {
 		if (winkFlag == false) {
-			eye.spriteName = defEyeName;
+			eye.spriteName = closeEyeName;
 			winkTime = 0.25f;
 		} else {
 			eye.spriteName = eyeName;
@@ -46,6 +46,6 @@ public class Character : MonoBehaviour {
 		eyeName = "eye_" + eyeType [number];
 		eye.spriteName = eyeName;
 		eye.MakePixelPerfect ();
-		defEyeName = "eye_" + closeEyeType [number];
+		closeEyeName = "eye_" + closeEyeType [number];
 	}
 }

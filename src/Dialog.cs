@@ -26,7 +26,7 @@ public class Dialog : MonoBehaviour {
 	private DialogName dName;
 	
 	[SerializeField]
-	private bool AFlag;
+	private bool animationFlag;
 	
 	//---------現在のダイアログ
 	
@@ -81,7 +81,7 @@ public class Dialog : MonoBehaviour {
 	//----------------------------------MESSAGE START
 	
 	public void BuySuccess () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -92,7 +92,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void BuyFailed () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -105,7 +105,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void GetItem (string message) {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -118,7 +118,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void NoItem () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -131,7 +131,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void NotClear () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -144,7 +144,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void Complete () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -157,7 +157,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void StoryComplete () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -170,7 +170,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void UseItem () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -187,7 +187,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void EnemyRecoveryItem () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -204,7 +204,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void LifeRecoveryItem () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -221,7 +221,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void EnemyEmptyRecommend () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -233,7 +233,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void LifeEmptyRecommend () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -244,7 +244,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void DailyBonus (int num) {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -257,7 +257,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowState () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -269,7 +269,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowSettingDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -280,7 +280,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowInputDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -292,7 +292,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void InputFailed () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -305,7 +305,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowCreditDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -316,7 +316,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowSelect () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -329,7 +329,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowLevelUPDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -344,7 +344,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowReviewDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -356,7 +356,7 @@ public class Dialog : MonoBehaviour {
 	}
 	
 	public void ShowScreenShotDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		if (dName != DialogName.Null) {
@@ -388,7 +388,7 @@ public class Dialog : MonoBehaviour {
 		SingletonMonoBehaviourFast<GameManager>.Instance.DialogSE ();
 		SingletonMonoBehaviourFast<GameManager>.Instance.TapIgnore (true);
 		blackBack.SetActive (true);
-		AFlag = true;
+		animationFlag = true;
 		frames.gameObject.SetActive (true);
 		frames.FindChild (dName.ToString ()).gameObject.SetActive (true);
 		StartCoroutine ("DialogAnimation");
@@ -399,11 +399,11 @@ public class Dialog : MonoBehaviour {
 		while (GetComponent <Animation> ().isPlaying) {
 			yield return null;
 		}
-		AFlag = false;
+		animationFlag = false;
 	}
 	
 	public void HideDialog () {
-		if (AFlag) {
+		if (animationFlag) {
 			return;
 		}
 		SingletonMonoBehaviourFast<GameManager>.Instance.TapIgnore (false);

@@ -441,9 +441,9 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 			return;
 		}
 		dailyBonusFlag = false;
-		int Number = UnityEngine.Random.Range (1, 3);
-		addItem(Number - 1, 1);
-		dialog.DailyBonus (Number);
+		int bonusNumber = UnityEngine.Random.Range (1, 3);
+		addItem(bonusNumber - 1, 1);
+		dialog.DailyBonus (bonusNumber);
 		ClearJudge (0, loginCount);
 	}
 
@@ -659,16 +659,16 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	}
 
 	public int getQuestClearCount(){
-		int getQuestClear = 0;
+		int clearCount = 0;
 		foreach (int value in questAchive) {
-			getQuestClear += value;
+			clearCount += value;
 		}
-		return getQuestClear;
+		return clearCount;
 	}
 
-	public void nextQuest(int Number){
+	public void nextQuest(int number){
 		clearIcon.SetActive (false);
-		PlayerPrefs.SetInt ("PrefsQuestAchive" + Number, ++questAchive [Number]);
+		PlayerPrefs.SetInt ("PrefsQuestAchive" + number, ++questAchive [number]);
 		PlayerPrefs.Save ();
 		ComfirmClearQuest ();
 	}
@@ -725,8 +725,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	}
 
 	public int getEnemyTime(){
-		int time = 60;
-		return time;
+		return 60;
 	}
 
 	public int getLifeNeedTime(){

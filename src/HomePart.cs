@@ -516,7 +516,7 @@ public class HomePart : MonoBehaviour {
 
     private void UpdateHandler(float value) {
         numer.setNumber((int)value);
-        expBar.fillAmount = value / (float)GameManager.Instance.getNeedExp();
+        expBar.fillAmount = value / GameManager.Instance.getNeedExp();
     }
 
     private void AnimationComplete() {
@@ -920,16 +920,16 @@ public class HomePart : MonoBehaviour {
 
         if (lifeTimerFlag) {
 			//フィックスライフ時間 - 表示時間ライフ + 外経過時間(それまでの経過時間)
-			int deltaTime_2 = deltaTimeInt + (FixLifeNeedTime - lifeTime);
+			int lifeDeltaTime = deltaTimeInt + (FixLifeNeedTime - lifeTime);
 
-			int num = (deltaTime_2 / FixLifeNeedTime);
+			int num = (lifeDeltaTime / FixLifeNeedTime);
 			Debug.Log ("LIFE PLUS : " + num);
 
 			if (num != 0)
 				addLifeCount (num);
 
 			if (lifeCount != 5) {
-				lifeTime = FixLifeNeedTime - deltaTime_2 % FixLifeNeedTime;
+				lifeTime = FixLifeNeedTime - lifeDeltaTime % FixLifeNeedTime;
 				Debug.Log ("LIFE TIME : " + lifeTime); 
 			} else {
 				lifeTime = 0;
@@ -959,7 +959,7 @@ public class HomePart : MonoBehaviour {
     }
 
     public int getLocalPushFireTime() {
-        return FixLifeNeedTime * 5 - (lifeCount * FixLifeNeedTime + (FixLifeNeedTime - lifeTime));
+        return LifeMaxTime - (lifeCount * FixLifeNeedTime + (FixLifeNeedTime - lifeTime));
     }
 
     void OnApplicationPause(bool pauseStatus) {

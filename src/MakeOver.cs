@@ -347,19 +347,19 @@ public class MakeOver : MonoBehaviour {
 		SelectWallPhoto(num);
 	}
 	
-	private void SelectWallColor(int type) {
-		designLeft.spriteName = "design_pattern" + type;
-		designRight.spriteName = "design_pattern" + type;
-		designCenter.spriteName = "design_pattern" + type;
-		bottom.spriteName = "design_bottom" + type;
+	private void SelectWallColor(int color) {
+		designLeft.spriteName = "design_pattern" + color;
+		designRight.spriteName = "design_pattern" + color;
+		designCenter.spriteName = "design_pattern" + color;
+		bottom.spriteName = "design_bottom" + color;
 	}
 	
-	private void SelectWallPhoto(int type) {
-		if(type == 0) {
+	private void SelectWallPhoto(int photo) {
+		if(photo == 0) {
 			bgFront.gameObject.SetActive(false);
 		} else {
 			bgFront.gameObject.SetActive(true);
-			bgFront.spriteName = "BgFrontType" + type;
+			bgFront.spriteName = "BgFrontType" + photo;
 		}
 	}
 	

@@ -17,7 +17,7 @@ public class Metaps : MonoBehaviour
         
         MetapsPluginAndroid.Initialize(applicationId, true, MetapsPluginAndroid.SdkModeProduction());
 
-        MetapsPluginAndroid.retrievePoints += MetapsRetrivePoints;
+        MetapsPluginAndroid.retrievePoints += MetapsRetrievePoints;
         MetapsPluginAndroid.finalizeOfferOnError += MetapsFinalizeOfferOnError;
     }
 
@@ -36,7 +36,7 @@ public class Metaps : MonoBehaviour
      MetapsPluginAndroid.RunInstallReport();
     }
 
-    public void MetapsRetrivePoints(int points, MetapsPluginAndroid.Offer offer)
+    public void MetapsRetrievePoints(int points, MetapsPluginAndroid.Offer offer)
     {
         SingletonMonoBehaviourFast<GameManager>.Instance.addItem(0, points);
 
@@ -44,7 +44,7 @@ public class Metaps : MonoBehaviour
 
     void OnDestroy()
     {
-        MetapsPluginAndroid.retrievePoints -= MetapsRetrivePoints;
+        MetapsPluginAndroid.retrievePoints -= MetapsRetrievePoints;
         MetapsPluginAndroid.finalizeOfferOnError -= MetapsFinalizeOfferOnError;
     }
 

@@ -87,8 +87,7 @@ public class MetapsPluginAndroid : MonoBehaviour
 
 	public static Boolean IsInitializationFinished()
 	{
-		bool ini = Factory.CallStatic<bool>("isInitializationFinished");
-		return ini;
+		return Factory.CallStatic<bool>("isInitializationFinished");
 	}
 
 	public static void LaunchOfferWall(String endUserId, String scenario)

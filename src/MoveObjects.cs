@@ -36,7 +36,7 @@ public class MoveObjects : MonoBehaviour
 	/// FloorCount*100.
 	/// </summary>
 	[SerializeField]
-	int FloorCount;//制作した床少女の数
+	int FloorCount;//制作した床の数
 	[SerializeField]
 	int HoleCount;//穴を開けた回数
 	[SerializeField]
@@ -533,9 +533,8 @@ public class MoveObjects : MonoBehaviour
 
 		}else if(floorSize<6)//eg.やや短い床
 		{
-			float[] array=eArray.getShortArray();
 
-			foreach(float posiX in array)
+			foreach(float posiX in eArray.getShortArray())
 			{
 				obj = enPool[num].GetInstance(enemys);
 				obj.transform.localPositionXY(itPosi.x+posiX , itPosi.y + EnemyPosiY[num]);
@@ -552,8 +551,7 @@ public class MoveObjects : MonoBehaviour
 			}
 			else
 			{
-				float[] array=eArray.getMiddleArray();
-				foreach(float posiX in array)
+				foreach(float posiX in eArray.getMiddleArray())
 				{
 					obj = enPool[num].GetInstance(enemys);
 					obj.transform.localPositionXY(itPosi.x+posiX , itPosi.y + EnemyPosiY[num]);
@@ -563,8 +561,7 @@ public class MoveObjects : MonoBehaviour
 		}else{
 
 			longFlag=true;
-			float[] array=eArray.getLongArray();
-			foreach(float posiX in array)
+			foreach(float posiX in eArray.getLongArray())
 			{
 				obj = enPool[num].GetInstance(enemys);
 				obj.transform.localPositionXY(itPosi.x+posiX , itPosi.y + EnemyPosiY[num]);

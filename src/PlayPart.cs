@@ -79,10 +79,10 @@ public class PlayPart : MonoBehaviour
 
     void Awake()
     {
-        BgMove temp = bgMove.GetComponent<BgMove>();
-        onMoveStart = new OnMoveStart(temp.MoveStart);
+        BgMove background = bgMove.GetComponent<BgMove>();
+        onMoveStart = new OnMoveStart(background.MoveStart);
         onMoveStart += new OnMoveStart(mo.MoveStart);
-        onMoveStop = new OnMoveStop(temp.MoveStop);
+        onMoveStop = new OnMoveStop(background.MoveStop);
         onMoveStop += new OnMoveStop(mo.MoveStop);
     }
 

@@ -289,8 +289,8 @@ public class Scenario : MonoBehaviour {
 				}
 
 				//立ち絵の設定
-				string leftChara = endingData [num].cLeft;
-				int leftNum = int.Parse (leftChara);
+				string leftCharaName = endingData [num].cLeft;
+				int leftNum = int.Parse (leftCharaName);
 				if (1 <= leftNum && leftNum <= 9) {
 					eFace.gameObject.SetActive (true);
 					switch (endingData [num].cType) {
@@ -306,12 +306,12 @@ public class Scenario : MonoBehaviour {
 						eEye.SetActive (false);
 						break;
 					}
-					leftChara = leftChara + "_" + endingData [num].cType;
+					leftCharaName = leftCharaName + "_" + endingData [num].cType;
 				} else {
 					eFace.gameObject.SetActive(false);
 					eEye.SetActive (false);
 				}
-				eLeftChara.spriteName = "character" + leftChara;
+				eLeftChara.spriteName = "character" + leftCharaName;
 				eLeftChara.MakePixelPerfect ();
 				eRightChara.spriteName = "character" + endingData [num].cRight;
 				eRightChara.MakePixelPerfect ();
@@ -424,8 +424,7 @@ public class Scenario : MonoBehaviour {
 	private void ChapterStart(){
 		int level = SingletonMonoBehaviourFast<GameManager> .Instance.getLevel ();
 		Debug.Log("ChapterStart : " + level);
-		var ev4 = new GAEvent ("Chapter", level.ToString());
-		GoogleAnalytics.instance.Add (ev4);
+		GoogleAnalytics.instance.Add (new GAEvent ("Chapter", level.ToString()));
 		GoogleAnalytics.instance.Dispatch ();
 		mainStory = true;
 		SelectChapterStart (level);

@@ -18,7 +18,7 @@ public class TestCreator : MonoBehaviour
 	public  void CreateItem ()
 	{
 
-		var item = (GameObject)Instantiate (coin as UnityEngine.Object);
+		var item = (GameObject)Instantiate (coin);
 
 		item.SetActive (true);
 		item.transform.parent = transform;

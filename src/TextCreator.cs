@@ -15,7 +15,7 @@ public class TextCreator : MonoBehaviour
 
 	string cType, cFace, cEye = "false";
 
-	string name;
+	string speakerName;
 	string left;
 	string right;
 	string grayout;
@@ -31,13 +31,13 @@ public class TextCreator : MonoBehaviour
 
 			switch (grayout) {
 			case "1":
-				name = data.LeftName;
+				speakerName = data.LeftName;
 				break;
 			case "2":
-				name = data.RightName;
+				speakerName = data.RightName;
 				break;
 			case "3":
-				name = "";
+				speakerName = "";
 				break;
 			}
 
@@ -88,7 +88,7 @@ public class TextCreator : MonoBehaviour
 			}
 
 
-			totalText += "\n{" + string.Format("\"cLeft\":\"{0}\",\"cType\":\"{1}\",\"cFace\":\"{2}\",\"cEye\":{3},\"cRight\":\"{4}\",\"grayout\":\"{5}\",\"mName\":\"{6}\",\"message\":\"{7}\"", left, cType, cFace, cEye, right, grayout, name, data.Message) + "},";
+			totalText += "\n{" + string.Format("\"cLeft\":\"{0}\",\"cType\":\"{1}\",\"cFace\":\"{2}\",\"cEye\":{3},\"cRight\":\"{4}\",\"grayout\":\"{5}\",\"mName\":\"{6}\",\"message\":\"{7}\"", left, cType, cFace, cEye, right, grayout, speakerName, data.Message) + "},";
 		}
 		totalText += "\n]";
 		Debug.Log (totalText);
@@ -134,9 +134,8 @@ public class TextCreator : MonoBehaviour
 	{
 		string target = "Draft" + number;
 		TextAsset json = Instantiate (Resources.Load ("Draft/" + target))as TextAsset;
-		string jsonTest = json.text;
 		draftData = new List<DraftData> ();
-		draftData.AddRange (JsonMapper.ToObject<DraftData[]> (jsonTest));
+		draftData.AddRange (JsonMapper.ToObject<DraftData[]> (json.text));
 		Debug.Log ("LoadDraftData : " + target);
 	}
 }
