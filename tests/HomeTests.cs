@@ -10,13 +10,13 @@ public class HomeTests
 	static Start Home(Start blank, string prefs = "") => Start.Returning(blank.Folder, 7, 5, ("PrefsLevel=1 " + prefs)
 		.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(kv => (kv.Split('=')[0], (object)int.Parse(kv.Split('=')[1]))).ToArray());
 
-	static MatchCollection At(string shown, string tag) => Regex.Matches(shown, tag + @" @ (-?\d+) (-?\d+)");
-	static int Count(Start s, string path, string tag) => At(s.Run("show " + path), tag).Count;
+	static MatchCollection TapPoints(string shown, string tag) => Regex.Matches(shown, tag + @" @ (-?\d+) (-?\d+)");
+	static int Count(Start s, string path, string tag) => TapPoints(s.Run("show " + path), tag).Count;
 
 	// Taps the first fan or heart that `show` lists.
 	static string Tap(Start s, string path, string tag)
 	{
-		var m = At(s.Run("show " + path), tag);
+		var m = TapPoints(s.Run("show " + path), tag);
 		Assert.NotEmpty(m);
 		return s.Run($"tap {m[0].Groups[1]} {m[0].Groups[2]}");
 	}
@@ -65,7 +65,7 @@ public class HomeTests
 		Assert.Equal(7, Count(s, "Home/Enemys", "Enemy"));
 		s.Run("wait 0.4");
 		Assert.Equal(0, Count(s, "Home/Items", "Coin"));
-		var hearts = At(s.Run("wait 1", "show Home/Items"), "Coin");
+		var hearts = TapPoints(s.Run("wait 1", "show Home/Items"), "Coin");
 		Assert.Equal(GameManager.Instance.getDropCoins(), hearts.Count);
 		Assert.Single(hearts.Select(m => m.Groups[2].Value).Distinct()); // all lie on the floor
 		s.Run("quit");

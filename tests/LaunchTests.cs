@@ -1,4 +1,4 @@
-// The launch jobs (issue 6) through the start: the first launch's opening chapter and tutorial, the returning launch
+// The launch jobs through the start: the first launch's opening chapter and tutorial, the returning launch
 // from saved prefs, pause/resume/quit and sound; then the rules they rest on.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The runner (issue 8): mode select, into the game, the track, the player, on the way, pause, the result.
+// The runner: mode select, into the game, the track, the player, on the way, pause, the result.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -5,10 +5,10 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: screenshot, posts, review, shop, ads, push and analytics; each job from a home reached through prefs.
+// Screenshot, posts, review, shop, ads, push and analytics; each job from a home reached through prefs.
 public class ServicesTests : IDisposable
 {
-	readonly string dir = Directory.CreateTempSubdirectory("i10-").FullName;
+	readonly string dir = Directory.CreateTempSubdirectory("game-services-").FullName;
 	public void Dispose() => Directory.Delete(dir, true);
 
 	// Saves the prefs of a player past the tutorial (no daily bonus due), starts there and waits for the home.

@@ -5,11 +5,11 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	string sprite;
+	string spriteName;
 	// The sprite the button shows (on the UISprite of its own object, if it has one).
-	public string normalSprite { get { return sprite; } set { sprite = value; OnEnabled(); } }
+	public string normalSprite { get { return spriteName; } set { spriteName = value; OnEnabled(); } }
 	// Back to its enabled look: shows its normal sprite.
-	public void OnEnabled() { UISprite s = GetComponent<UISprite>(); if (s) s.spriteName = sprite; }
+	public void OnEnabled() { UISprite s = GetComponent<UISprite>(); if (s) s.spriteName = spriteName; }
 }
 
 public class UIInput : MonoBehaviour { public string value = ""; }
